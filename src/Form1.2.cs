@@ -229,6 +229,18 @@ namespace OutlookRecovery
 			{
 			}
 		}
+
+		/// <summary>
+		/// The finishing step of the tree build: resets progress, expands the tree and clears
+		/// the status text.
+		/// </summary>
+		void wBAnTqvh9O()
+		{
+			wtTPOF1sti.Value = 0;
+			txdPkJ8AKS.ExpandAll();
+			oqSPUN91rH.Text = "";
+		}
+
 		void EmptyToolStripItemClick(object sender, EventArgs e)
 		{
 
@@ -256,15 +268,24 @@ namespace OutlookRecovery
 			{
 				abForm = new QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd();
 				abForm.Owner = (Form1)this;
-				abForm.AbwNFk0u4Z(AF2PSM326U);
-				abForm.iplNlofKZe(DsIPpE3Wyn);
-				abForm.MNGNDmoSAQ(lc);
-				abForm.wlMNuI0OW6(sZEPIjDLDP);
+				abForm.AbwNFk0u4Z(WCOPhFaMoi);
+				abForm.iplNlofKZe(ghdPV08Wh6);
+				abForm.MNGNDmoSAQ(CountCheckedNodes(txdPkJ8AKS.Nodes));
+				abForm.wlMNuI0OW6(workingFolder);
 				abForm.StartPosition = FormStartPosition.CenterScreen;
 				abForm.FormClosed += new FormClosedEventHandler(delegate { });
 				abForm.ShowDialog();
 			}
 			HMvbUABU2U();
+		}
+
+		/// <summary>
+		/// Runs once the save dialog has closed: resets the progress bar and status text.
+		/// </summary>
+		void HMvbUABU2U()
+		{
+			wtTPOF1sti.Value = 0;
+			oqSPUN91rH.Text = "";
 		}
 
 		void OpenWebsiteClick(object sender, EventArgs e)
@@ -383,6 +404,14 @@ namespace OutlookRecovery
 			catch (Exception)
 			{
 			}
+		}
+
+		/// <summary>
+		/// Reads the licence text from the named file beside the program.
+		/// </summary>
+		string GrObcLwQIB(string fileName)
+		{
+			return File.ReadAllText(Path.Combine(Application.StartupPath, fileName));
 		}
 
 		/// <summary>

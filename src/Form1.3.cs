@@ -4,13 +4,11 @@ using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Management.Automation;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
-using Microsoft.Exchange.WebServices.Data;
-using Paravit;
+using Welbelix;
 using StringProtection;
 
 namespace OutlookRecovery

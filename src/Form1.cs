@@ -14,6 +14,15 @@ namespace OutlookRecovery
 {
     public partial class Form1 : Form
     {
+        private string WCOPhFaMoi;
+        private string vBWPwYXBRb;
+        private string workingFolder;
+        private PersonalStorage EdfPJERmGW;
+        private clsFolderList messageSource;
+        private List<clsFolderList> ghdPV08Wh6 = new List<clsFolderList>();
+        private List<clsMessageHeader> kjKPxVkmRI;
+        private List<MapiMessage> recoveredMessages;
+
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          private void SetupTreeStructure(TreeView tree, String path, char pathSeparator)
         {
@@ -124,12 +133,12 @@ namespace OutlookRecovery
                 // up by its tree node.
                 TreeNode ClickeNode = txdPkJ8AKS.SelectedNode; vBWPwYXBRb = "";
                 string folderpath = ClickeNode.FullPath;
-                hMwPGuXV8V = null;
+                messageSource = null;
                 foreach (clsFolderList folderList in ghdPV08Wh6)
                 {
                     if (folderList.TreeNode == ClickeNode)
                     {
-                        hMwPGuXV8V = folderList;
+                        messageSource = folderList;
                         break;
                     }
                 }
@@ -137,14 +146,14 @@ namespace OutlookRecovery
                 // Both lists are replaced before the load starts. GetContents fills these shared
                 // fields and then stores them on the folder, so only one folder load should run at
                 // a time.
-                if (hMwPGuXV8V != null)
+                if (messageSource != null)
                 {
-                    ((Welbelix.ObjectListView)r8IPvysxTu).ClearObjects();
+                    ((Welbelix.ObjectListView)messageListView).ClearObjects();
                     kjKPxVkmRI = new List<clsMessageHeader>();
-                    R4iPuUg5Ej = new List<MapiMessage>();
+                    recoveredMessages = new List<MapiMessage>();
                     // A null header list means this folder was never loaded, so its messages are
                     // read on a background worker. Otherwise the cached headers are shown at once.
-                    if (hMwPGuXV8V.MessageHeaderList == null)
+                    if (messageSource.MessageHeaderList == null)
                     {
                         BackgroundWorker wrk = new BackgroundWorker();
 
@@ -156,7 +165,7 @@ namespace OutlookRecovery
                         // The tree is disabled while the list is filled, so selection events
                         // cannot fire in the middle of the fill.
                         txdPkJ8AKS.Enabled = false;
-                        r8IPvysxTu.AddObjects(hMwPGuXV8V.MessageHeaderList);
+                        messageListView.AddObjects(messageSource.MessageHeaderList);
                         txdPkJ8AKS.Enabled = true;
                     }
                 }
@@ -184,7 +193,7 @@ namespace OutlookRecovery
                 txdPkJ8AKS.Enabled = false;
 
 
-            GetContents(hMwPGuXV8V);  //async
+            GetContents(messageSource);  //async
 
 
             // When the worker ran off the UI thread it returns here, so the progress value and
@@ -246,7 +255,7 @@ namespace OutlookRecovery
                                     // fourth of four fails.
                                     MapiMessage mapiMessage = EdfPJERmGW.ExtractMessage(messageInfo);
 
-                                    R4iPuUg5Ej.Add(mapiMessage);
+                                    recoveredMessages.Add(mapiMessage);
 
                                     clsMessageHeader header = new clsMessageHeader();
 
@@ -269,21 +278,21 @@ namespace OutlookRecovery
                                     header.Subject = mapiMessage.Subject;
 
 
-                                    if (r8IPvysxTu.InvokeRequired)
+                                    if (messageListView.InvokeRequired)
                                     {
                                         // The captured i is read when the UI thread runs the
                                         // delegate. Invoke blocks until then, so the progress
                                         // value matches this message's index before i++ runs.
-                                        r8IPvysxTu.Invoke((MethodInvoker)(() =>
+                                        messageListView.Invoke((MethodInvoker)(() =>
                                         {
                                             wtTPOF1sti.Value = i;
-                                            r8IPvysxTu.AddObject(header);
+                                            messageListView.AddObject(header);
                                         }));
                                     }
                                     else
                                     {
                                         wtTPOF1sti.Value = i;
-                                        r8IPvysxTu.AddObject(header);
+                                        messageListView.AddObject(header);
                                     }
 
                                     kjKPxVkmRI.Add(header);
@@ -316,7 +325,7 @@ namespace OutlookRecovery
                     // The filled lists are cached on the folder entry even when the folder has no
                     // items or some messages failed. Selecting the folder again then lists the
                     // cache instead of rereading the file.
-                    folderList.MessageList = R4iPuUg5Ej;
+                    folderList.MessageList = recoveredMessages;
                     folderList.MessageHeaderList = kjKPxVkmRI;
                 }
             }
@@ -359,8 +368,8 @@ namespace OutlookRecovery
         {
             // Stores the current user's temp folder path and clears the item list when the form
             // opens.
-            SkYPoEQw64 = Path.GetTempPath();
-            y4DP8wrycX.Items.Clear();
+            workingFolder = Path.GetTempPath();
+            lvAttachments.Items.Clear();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -473,6 +482,28 @@ namespace OutlookRecovery
         private void button4_Click(object sender, EventArgs e)
         {
             xjTbrWiROf(null, null);
+        }
+
+        private void xjTbrWiROf(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Outlook data files (*.pst;*.ost)|*.pst;*.ost|All files (*.*)|*.*";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    LoadFolderTree(dialog.FileName);
+            }
+        }
+
+        // Replaces the tree with the folders of the given file, built on a background worker.
+        private void LoadFolderTree(string path)
+        {
+            WCOPhFaMoi = path;
+            txdPkJ8AKS.Nodes.Clear();
+            ghdPV08Wh6.Clear();
+            messageListView.ClearObjects();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(this.BuildFolderTreeDoWork);
+            worker.RunWorkerAsync();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,0 +1,199 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MsgKit;
+using MsgKit.Enums;
+using OutlookRecovery;
+using StringProtection;
+using Welbelix;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OutlookRecovery.Tests
+{
+    public class Form1Tests
+    {
+        // A .msg made with MsgKit, sent by Alice; fill adds recipients, bodies and attachments.
+        internal static byte[] Message(string subject, Action<Email> fill = null)
+        {
+            using (Email email = new Email(new Sender("alice@example.com", "Alice"), subject))
+            using (MemoryStream data = new MemoryStream())
+            {
+                fill?.Invoke(email);
+                email.Save(data);
+                return data.ToArray();
+            }
+        }
+
+        // A stand-in store: a ZIP whose entries are named folder/.../file.msg.
+        internal static string Store(params Tuple<string, byte[]>[] entries)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "mail.pst");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (ZipArchive zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
+                foreach (Tuple<string, byte[]> entry in entries)
+                    using (Stream stream = zip.CreateEntry(entry.Item1).Open())
+                        stream.Write(entry.Item2, 0, entry.Item2.Length);
+            return path;
+        }
+
+        internal static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition() && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        // Opens the store as the open button does once its file dialog has returned the path.
+        internal static Form1 Open(string path)
+        {
+            Form1 form = new Form1();
+            form.Show();
+            typeof(Form1).GetMethod("LoadFolderTree", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+            TreeView tree = Find<TreeView>(form, "txdPkJ8AKS");
+            WaitFor(() => tree.Nodes.Count == 1 && tree.Nodes[0].IsExpanded);
+            return form;
+        }
+
+        internal static TreeNode Node(Form1 form, params string[] path)
+        {
+            TreeNode node = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
+            foreach (string name in path)
+                node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            return node;
+        }
+
+        // Selects a folder in the tree and waits for its messages to be listed.
+        internal static ObjectListView SelectFolder(Form1 form, TreeNode node, int count)
+        {
+            Find<TreeView>(form, "txdPkJ8AKS").SelectedNode = node;
+            ObjectListView list = Find<ObjectListView>(form, "messageListView");
+            Assert.True(WaitFor(() => list.Items.Count == count && Find<TreeView>(form, "txdPkJ8AKS").Enabled));
+            return list;
+        }
+
+        [Fact]
+        public void OpeningAStoreShowsItsFoldersNestedUnderTheFilePath()
+        {
+            string path = Store(Tuple.Create("Inbox/a.msg", Message("A")), Tuple.Create("Inbox/Sub/b.msg", Message("B")), Tuple.Create("Sent/c.msg", Message("C")));
+            using (Form1 form = Open(path))
+            {
+                TreeNode root = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
+                Assert.Equal(path, root.Text);
+                Assert.Equal(new[] { "Inbox", "Sent" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("Sub", Node(form, "Inbox").Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Empty(Node(form, "Inbox", "Sub").Nodes);
+            }
+        }
+
+        [Fact]
+        public void OpeningAMissingFileBuildsNoTree()
+        {
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                typeof(Form1).GetMethod("LoadFolderTree", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "/nonexistent/mail.pst" });
+                for (int i = 0; i < 50; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.Empty(Find<TreeView>(form, "txdPkJ8AKS").Nodes);
+            }
+        }
+
+        [Fact]
+        public void CheckingAFolderChecksItsSubFolders()
+        {
+            using (Form1 form = Open(Store(Tuple.Create("Inbox/Sub/Deeper/a.msg", Message("A")), Tuple.Create("Sent/b.msg", Message("B")))))
+            {
+                Node(form, "Inbox").Checked = true;
+                Assert.True(Node(form, "Inbox", "Sub").Checked);
+                Assert.True(Node(form, "Inbox", "Sub", "Deeper").Checked);
+                Assert.False(Node(form, "Sent").Checked);
+                Node(form, "Inbox").Checked = false;
+                Assert.False(Node(form, "Inbox", "Sub", "Deeper").Checked);
+            }
+        }
+
+        [Fact]
+        public void SelectingAFolderListsItsOwnMessages()
+        {
+            using (Form1 form = Open(Store(Tuple.Create("Inbox/a.msg", Message("First")), Tuple.Create("Inbox/b.msg", Message("Second")), Tuple.Create("Inbox/Sub/c.msg", Message("Third")))))
+            {
+                ObjectListView list = SelectFolder(form, Node(form, "Inbox"), 2);
+                Assert.Equal(new[] { "First", "Second" }, list.Items.Cast<ListViewItem>().Select(i => ((clsMessageHeader)i.Tag).Subject));
+                Assert.Equal("Alice <alice@example.com>", list.Items[0].Text);
+                SelectFolder(form, Node(form, "Inbox", "Sub"), 1);
+                Assert.Equal("Third", ((clsMessageHeader)list.Items[0].Tag).Subject);
+                // Selecting a folder again shows its cached list.
+                SelectFolder(form, Node(form, "Inbox"), 2);
+            }
+        }
+
+        [Fact]
+        public void SelectingAMessagePreviewsItsHeadersAttachmentsAndBody()
+        {
+            string path = Store(
+                Tuple.Create("Inbox/1.msg", Message("Html", e =>
+                {
+                    e.Recipients.AddTo("bob@example.com", "Bob");
+                    e.Recipients.AddCc("carol@example.com", "Carol");
+                    e.BodyHtml = "<html><body><p>Hello Bob</p></body></html>";
+                    e.Attachments.Add(new MemoryStream(new byte[] { 1, 2, 3 }), "report.txt");
+                })),
+                Tuple.Create("Inbox/2.msg", Message("Plain", e => e.BodyText = "Just text")),
+                Tuple.Create("Inbox/3.msg", Message("Rtf", e => e.BodyRtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Rich \b bold\b0 text\par}")));
+            using (Form1 form = Open(path))
+            {
+                ObjectListView list = SelectFolder(form, Node(form, "Inbox"), 3);
+                string htmlFile = Path.GetTempPath() + StringDecoder.Decode(11472);
+                string textFile = Path.GetTempPath() + StringDecoder.Decode(11494);
+
+                list.Items[0].Selected = true;
+                Assert.Equal("Alice <alice@example.com>", Find<TextBox>(form, "txtFrom").Text);
+                Assert.Equal("Html", Find<TextBox>(form, "txtSubject").Text);
+                Assert.Contains("Bob", Find<TextBox>(form, "txtTo").Text);
+                Assert.Contains("bob@example.com", Find<TextBox>(form, "txtTo").Text);
+                Assert.Contains("carol@example.com", Find<TextBox>(form, "txtCc").Text);
+                Assert.DoesNotContain("carol", Find<TextBox>(form, "txtTo").Text);
+                Assert.Equal("report.txt", Find<ListView>(form, "lvAttachments").Items.Cast<ListViewItem>().Single().Text);
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.GetTempPath() + "report.txt"));
+                Assert.Contains("<p>Hello Bob</p>", File.ReadAllText(htmlFile));
+
+                list.Items[1].Selected = true;
+                Assert.Empty(Find<ListView>(form, "lvAttachments").Items);
+                Assert.Contains("Just text", File.ReadAllText(textFile));
+
+                list.Items[2].Selected = true;
+                string converted = File.ReadAllText(htmlFile);
+                Assert.Contains("<strong>bold</strong>", converted);
+                Assert.DoesNotContain(@"\rtf1", converted);
+            }
+        }
+
+        [Fact]
+        public void TheCloseButtonClosesTheWindow()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            Find<Button>(form, "button3").PerformClick();
+            Assert.True(WaitFor(() => form.IsDisposed));
+        }
+    }
+}
