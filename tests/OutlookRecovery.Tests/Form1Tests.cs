@@ -187,6 +187,52 @@ namespace OutlookRecovery.Tests
             }
         }
 
+        // Chooses Save from the menu, and once the dialog is up, saves to the destination given.
+        internal static string SaveThroughDialog(Form1 form, string destination)
+        {
+            string result = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    Find<TextBox>(dialog, "destinationBox").Text = destination;
+                    Find<Button>(dialog, "saveButton").PerformClick();
+                    result = Find<Label>(dialog, "resultLabel").Text;
+                    dialog.Close();
+                };
+                timer.Start();
+                MenuStrip menu = Find<MenuStrip>(form, "menuStrip1");
+                ((ToolStripMenuItem)menu.Items["fileToolStripMenuItem"]).DropDownItems["saveToolStripMenuItem"].PerformClick();
+            }
+            return result;
+        }
+
+        [Fact]
+        public void SavingWritesTheMessagesOfTheCheckedFoldersOnly()
+        {
+            string destination = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(destination);
+            using (Form1 form = Open(Store(Tuple.Create("Inbox/a.msg", Message("A")), Tuple.Create("Inbox/b.msg", Message("B")), Tuple.Create("Sent/c.msg", Message("C")))))
+            {
+                Node(form, "Inbox").Checked = true;
+                Assert.Equal("Choose a destination folder.", SaveThroughDialog(form, ""));
+                Assert.Empty(Directory.GetFileSystemEntries(destination));
+
+                Assert.Equal("2 message(s) saved.", SaveThroughDialog(form, destination));
+                Assert.Equal(new[] { "Inbox" }, Directory.GetDirectories(destination).Select(Path.GetFileName));
+                string[] subjects = Directory.GetFiles(Path.Combine(destination, "Inbox")).Select(file =>
+                {
+                    using (MsgReader.Outlook.Storage.Message message = new MsgReader.Outlook.Storage.Message(file))
+                        return message.Subject;
+                }).OrderBy(subject => subject).ToArray();
+                Assert.Equal(new[] { "A", "B" }, subjects);
+            }
+        }
+
         [Fact]
         public void TheCloseButtonClosesTheWindow()
         {
