@@ -234,10 +234,12 @@ namespace OutlookRecovery.Tests
         }
 
         [Fact]
-        public void TheCloseButtonClosesTheWindow()
+        public void TheWindowOpensAndItsCloseButtonClosesIt()
         {
+            // The licence that the start applies is refused by the library, and that stays silent.
             Form1 form = new Form1();
             form.Show();
+            Assert.True(form.Visible);
             Find<Button>(form, "button3").PerformClick();
             Assert.True(WaitFor(() => form.IsDisposed));
         }
