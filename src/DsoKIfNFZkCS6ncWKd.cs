@@ -57,7 +57,7 @@ namespace QZqNjsiBisHgwoBp2n
                 {
                     foreach (clsFolderList folder in folders)
                     {
-                        if (folder.TreeNode == null || !folder.TreeNode.Checked)
+                        if (!folder.TreeNode.Checked)
                             continue;
                         FolderInfo folderInfo = store.GetFolderById(folder.folderInfo.EntryId);
                         string target = Path.Combine(destinationBox.Text, folderInfo.RetrieveFullPath().TrimStart('\\').Replace('\\', Path.DirectorySeparatorChar));

@@ -59,12 +59,17 @@ namespace OutlookRecovery.Tests
             return condition();
         }
 
-        // Opens the store as the open button does once its file dialog has returned the path.
+        // Loads the file as the open button does once its file dialog has returned the path.
+        internal static void Load(Form1 form, string path)
+        {
+            typeof(Form1).GetMethod("LoadFolderTree", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+        }
+
         internal static Form1 Open(string path)
         {
             Form1 form = new Form1();
             form.Show();
-            typeof(Form1).GetMethod("LoadFolderTree", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+            Load(form, path);
             TreeView tree = Find<TreeView>(form, "txdPkJ8AKS");
             WaitFor(() => tree.Nodes.Count == 1 && tree.Nodes[0].IsExpanded);
             return form;
@@ -107,7 +112,7 @@ namespace OutlookRecovery.Tests
             using (Form1 form = new Form1())
             {
                 form.Show();
-                typeof(Form1).GetMethod("LoadFolderTree", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "/nonexistent/mail.pst" });
+                Load(form, "/nonexistent/mail.pst");
                 for (int i = 0; i < 50; i++)
                 {
                     Application.DoEvents();
