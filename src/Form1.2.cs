@@ -134,12 +134,9 @@ namespace OutlookRecovery
 
 								System.Windows.Forms.MethodInvoker methodTreeAddNode = null;
 								Int32 totalmessage = folderInfo.ContentCount;
-								if (txdPkJ8AKS.InvokeRequired)
-								{
-									methodTreeAddNode = () => tNodefolder = tNodepstFile.Nodes.Add(folderInfo.DisplayName);
-									txdPkJ8AKS.Invoke(methodTreeAddNode);
-								}
-								else
+								// The node gets its image, check and count on either path; from the
+								// worker it is built on the UI thread through Invoke.
+								methodTreeAddNode = () =>
 				                {
 									imageIndexNumber = GetFolderImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
 									tNodefolder = tNodepstFile.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndexNumber, imageIndexNumber);
@@ -150,7 +147,9 @@ namespace OutlookRecovery
 									{
 										tNodefolder.Text = tNodefolder.Text + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5736) + totalmessage.ToString() + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5742);
 									}
-								}
+								};
+								if (txdPkJ8AKS.InvokeRequired) { txdPkJ8AKS.Invoke(methodTreeAddNode); }
+								else { methodTreeAddNode(); }
 
 								clsFolderList objFolderList = new clsFolderList();
 								objFolderList.folderInfo = folderInfo;
@@ -197,12 +196,7 @@ namespace OutlookRecovery
 						TreeNode tNode = null;
 						System.Windows.Forms.MethodInvoker methodTreeAddNode = null;
 						Int32 totalmessage = folder.ContentCount;
-						if (txdPkJ8AKS.InvokeRequired)
-						{
-							methodTreeAddNode = () => tNode = tNodefolder.Nodes.Add(folder.DisplayName);
-							txdPkJ8AKS.Invoke(methodTreeAddNode);
-						}
-						else
+						methodTreeAddNode = () =>
 				        {
 							imageIndexNumber = GetFolderImageIndex(folder.DisplayName, folder.ContainerClass);
 							tNode = tNodefolder.Nodes.Add(folder.DisplayName, folder.DisplayName, imageIndexNumber, imageIndexNumber);
@@ -211,7 +205,9 @@ namespace OutlookRecovery
 							{
 								tNode.Text = tNode.Text + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5736) + totalmessage.ToString() + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5742);
 							}
-						}
+						};
+						if (txdPkJ8AKS.InvokeRequired) { txdPkJ8AKS.Invoke(methodTreeAddNode); }
+						else { methodTreeAddNode(); }
 
 						clsFolderList objFolderList = new clsFolderList();
 						objFolderList.folderInfo = folder;
@@ -326,10 +322,12 @@ namespace OutlookRecovery
 		{
 			try
 			{
-				System.IO.FileStream stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-				stream.Write(BytesArry, 0, BytesArry.Length);
+				using (System.IO.FileStream stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+				{
+					stream.Write(BytesArry, 0, BytesArry.Length);
 
-				stream.Close();
+					stream.Close();
+				}
 
 				return true;
 			}

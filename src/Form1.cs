@@ -196,11 +196,11 @@ namespace OutlookRecovery
             GetContents(messageSource);  //async
 
 
-            // When the worker ran off the UI thread it returns here, so the progress value and
-            // status text reset below run only on the direct path.
+            // When the worker ran off the UI thread, the tree is enabled and the progress value and
+            // status text are reset through Invoke before it returns here.
             if (txdPkJ8AKS.InvokeRequired)
             {
-                txdPkJ8AKS.Invoke((MethodInvoker)delegate { txdPkJ8AKS.Enabled = true; });
+                txdPkJ8AKS.Invoke((MethodInvoker)delegate { txdPkJ8AKS.Enabled = true; wtTPOF1sti.Value = 0; oqSPUN91rH.Text = ""; });
                 return;
             }
 
@@ -394,7 +394,7 @@ namespace OutlookRecovery
                 strFinal = Regex.Replace(strFinal, "<HTML>.*?<BODY>", "", RegexOptions.IgnoreCase);
                 strFinal = Regex.Replace(strFinal, "From:.*?com", "", RegexOptions.IgnoreCase);
                 strFinal = Regex.Replace(strFinal, "To:.*?com", "", RegexOptions.IgnoreCase);
-                strFinal = Regex.Replace(strFinal, "Sent:.*?2017", "", RegexOptions.IgnoreCase);
+                strFinal = Regex.Replace(strFinal, "Sent:.*?[\\d]{4}", "", RegexOptions.IgnoreCase);
                 strFinal = Regex.Replace(strFinal, "Date:.*?M", "", RegexOptions.IgnoreCase);
                 strFinal = Regex.Replace(strFinal, "<td.*?>", "<td>", RegexOptions.IgnoreCase);
                 strFinal = Regex.Replace(strFinal, "\r\n\r\n", "", RegexOptions.IgnoreCase);

@@ -79,7 +79,7 @@ namespace OutlookRecovery.Tests
         {
             TreeNode node = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
             foreach (string name in path)
-                node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+                node = node.Nodes.Cast<TreeNode>().Single(n => n.Name == name);
             return node;
         }
 
@@ -100,9 +100,16 @@ namespace OutlookRecovery.Tests
             {
                 TreeNode root = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
                 Assert.Equal(path, root.Text);
-                Assert.Equal(new[] { "Inbox", "Sent" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal("Sub", Node(form, "Inbox").Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Equal(new[] { "Inbox", "Sent" }, root.Nodes.Cast<TreeNode>().Select(n => n.Name));
+                Assert.Equal("Sub", Node(form, "Inbox").Nodes.Cast<TreeNode>().Single().Name);
                 Assert.Empty(Node(form, "Inbox", "Sub").Nodes);
+                // Folders and subfolders alike start checked, with their image and message count.
+                foreach (TreeNode folder in new[] { Node(form, "Inbox"), Node(form, "Inbox", "Sub") })
+                {
+                    Assert.True(folder.Checked);
+                    Assert.Equal(10, folder.ImageIndex);
+                    Assert.Equal(folder.Name + StringDecoder.Decode(5736) + "1" + StringDecoder.Decode(5742), folder.Text);
+                }
             }
         }
 
@@ -127,12 +134,12 @@ namespace OutlookRecovery.Tests
         {
             using (Form1 form = Open(Store(Tuple.Create("Inbox/Sub/Deeper/a.msg", Message("A")), Tuple.Create("Sent/b.msg", Message("B")))))
             {
-                Node(form, "Inbox").Checked = true;
-                Assert.True(Node(form, "Inbox", "Sub").Checked);
-                Assert.True(Node(form, "Inbox", "Sub", "Deeper").Checked);
-                Assert.False(Node(form, "Sent").Checked);
                 Node(form, "Inbox").Checked = false;
+                Assert.False(Node(form, "Inbox", "Sub").Checked);
                 Assert.False(Node(form, "Inbox", "Sub", "Deeper").Checked);
+                Assert.True(Node(form, "Sent").Checked);
+                Node(form, "Inbox").Checked = true;
+                Assert.True(Node(form, "Inbox", "Sub", "Deeper").Checked);
             }
         }
 
@@ -223,7 +230,7 @@ namespace OutlookRecovery.Tests
             Directory.CreateDirectory(destination);
             using (Form1 form = Open(Store(Tuple.Create("Inbox/a.msg", Message("A")), Tuple.Create("Inbox/b.msg", Message("B")), Tuple.Create("Sent/c.msg", Message("C")))))
             {
-                Node(form, "Inbox").Checked = true;
+                Node(form, "Sent").Checked = false;
                 Assert.Equal("Choose a destination folder.", SaveThroughDialog(form, ""));
                 Assert.Empty(Directory.GetFileSystemEntries(destination));
 
