@@ -34,8 +34,8 @@ namespace OutlookRecovery
             this.panel1 = new System.Windows.Forms.Panel();
             this.button4 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
-            this.eaBPMKom9N = new System.Windows.Forms.SplitContainer();
-            this.txdPkJ8AKS = new System.Windows.Forms.TreeView();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.folderTree = new System.Windows.Forms.TreeView();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.messageListView = new Welbelix.ObjectListView();
             this.olvColumnFrom = new Welbelix.OLVColumn();
@@ -57,9 +57,9 @@ namespace OutlookRecovery
             this.lvAttachments = new System.Windows.Forms.ListView();
             this.attachmentImages = new System.Windows.Forms.ImageList(this.components);
             this.webBrowserPreview = new System.Windows.Forms.WebBrowser();
-            this.uuHPtryRSM = new System.Windows.Forms.StatusStrip();
-            this.wtTPOF1sti = new System.Windows.Forms.ToolStripProgressBar();
-            this.oqSPUN91rH = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusStrip = new System.Windows.Forms.StatusStrip();
+            this.progressBar = new System.Windows.Forms.ToolStripProgressBar();
+            this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.attachmentIcons = new AttachmentIconList(this.attachmentImages);
             this.SuspendLayout();
             // 
@@ -110,20 +110,20 @@ namespace OutlookRecovery
             this.button3.Text = "Close";
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
-            // eaBPMKom9N: the folder tree beside the message list and preview
+            // splitContainer1: the folder tree beside the message list and preview
             // 
-            this.eaBPMKom9N.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.eaBPMKom9N.Name = "eaBPMKom9N";
-            this.eaBPMKom9N.Panel1.Controls.Add(this.txdPkJ8AKS);
-            this.eaBPMKom9N.Panel2.Controls.Add(this.splitContainer2);
-            this.eaBPMKom9N.Size = new System.Drawing.Size(1000, 600);
-            this.eaBPMKom9N.SplitterDistance = 240;
-            this.txdPkJ8AKS.CheckBoxes = true;
-            this.txdPkJ8AKS.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txdPkJ8AKS.HideSelection = false;
-            this.txdPkJ8AKS.Name = "txdPkJ8AKS";
-            this.txdPkJ8AKS.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterCheck);
-            this.txdPkJ8AKS.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterSelect);
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.folderTree);
+            this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
+            this.splitContainer1.Size = new System.Drawing.Size(1000, 600);
+            this.splitContainer1.SplitterDistance = 240;
+            this.folderTree.CheckBoxes = true;
+            this.folderTree.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.folderTree.HideSelection = false;
+            this.folderTree.Name = "folderTree";
+            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterCheck);
+            this.folderTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterSelect);
             this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer2.Name = "splitContainer2";
             this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
@@ -215,20 +215,20 @@ namespace OutlookRecovery
             this.webBrowserPreview.Dock = System.Windows.Forms.DockStyle.Fill;
             this.webBrowserPreview.Name = "webBrowserPreview";
             // 
-            // uuHPtryRSM: progress and status
+            // statusStrip: progress and status
             // 
-            this.uuHPtryRSM.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.wtTPOF1sti, this.oqSPUN91rH });
-            this.uuHPtryRSM.Name = "uuHPtryRSM";
-            this.wtTPOF1sti.Name = "wtTPOF1sti";
-            this.wtTPOF1sti.Size = new System.Drawing.Size(200, 16);
-            this.oqSPUN91rH.Name = "oqSPUN91rH";
+            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.progressBar, this.statusLabel });
+            this.statusStrip.Name = "statusStrip";
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(200, 16);
+            this.statusLabel.Name = "statusLabel";
             // 
             // Form1
             // 
             this.ClientSize = new System.Drawing.Size(1000, 680);
-            this.Controls.Add(this.eaBPMKom9N);
+            this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.uuHPtryRSM);
+            this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
@@ -250,8 +250,8 @@ namespace OutlookRecovery
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button button4;
         private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.SplitContainer eaBPMKom9N;
-        private System.Windows.Forms.TreeView txdPkJ8AKS;
+        private System.Windows.Forms.SplitContainer splitContainer1;
+        private System.Windows.Forms.TreeView folderTree;
         private System.Windows.Forms.SplitContainer splitContainer2;
         private Welbelix.ObjectListView messageListView;
         private Welbelix.OLVColumn olvColumnFrom;
@@ -273,9 +273,9 @@ namespace OutlookRecovery
         private System.Windows.Forms.ListView lvAttachments;
         private System.Windows.Forms.ImageList attachmentImages;
         private System.Windows.Forms.WebBrowser webBrowserPreview;
-        private System.Windows.Forms.StatusStrip uuHPtryRSM;
-        private System.Windows.Forms.ToolStripProgressBar wtTPOF1sti;
-        private System.Windows.Forms.ToolStripStatusLabel oqSPUN91rH;
+        private System.Windows.Forms.StatusStrip statusStrip;
+        private System.Windows.Forms.ToolStripProgressBar progressBar;
+        private System.Windows.Forms.ToolStripStatusLabel statusLabel;
         private AttachmentIconList attachmentIcons;
     }
 }

@@ -110,14 +110,14 @@ namespace OutlookRecovery
 			{
 				Int32 imageIndexNumber = 10;
 				System.Windows.Forms.MethodInvoker methodPstFileLoad = null;
-				if (txdPkJ8AKS.InvokeRequired)
+				if (folderTree.InvokeRequired)
 				{
 					// Invoke waits for the delegate to finish, so tNodepstFile is assigned before
 					// the loop below reads it.
-					methodPstFileLoad = () => tNodepstFile = txdPkJ8AKS.Nodes.Add(WCOPhFaMoi);
-					txdPkJ8AKS.Invoke(methodPstFileLoad);
+					methodPstFileLoad = () => tNodepstFile = folderTree.Nodes.Add(WCOPhFaMoi);
+					folderTree.Invoke(methodPstFileLoad);
 				}
-				else { tNodepstFile = txdPkJ8AKS.Nodes.Add(WCOPhFaMoi); }
+				else { tNodepstFile = folderTree.Nodes.Add(WCOPhFaMoi); }
 
 				try
 				{
@@ -148,7 +148,7 @@ namespace OutlookRecovery
 										tNodefolder.Text = tNodefolder.Text + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5736) + totalmessage.ToString() + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5742);
 									}
 								};
-								if (txdPkJ8AKS.InvokeRequired) { txdPkJ8AKS.Invoke(methodTreeAddNode); }
+								if (folderTree.InvokeRequired) { folderTree.Invoke(methodTreeAddNode); }
 								else { methodTreeAddNode(); }
 
 								clsFolderList objFolderList = new clsFolderList();
@@ -170,12 +170,12 @@ namespace OutlookRecovery
 			}
 			// The finishing step resets progress, expands the tree and clears the status text,
 			// always on the UI thread.
-			if (txdPkJ8AKS.InvokeRequired) { txdPkJ8AKS.Invoke(new System.Windows.Forms.MethodInvoker(wBAnTqvh9O)); }
+			if (folderTree.InvokeRequired) { folderTree.Invoke(new System.Windows.Forms.MethodInvoker(wBAnTqvh9O)); }
 			else
 			{
-				wtTPOF1sti.Value = 0;
-				txdPkJ8AKS.ExpandAll();
-				oqSPUN91rH.Text = "";
+				progressBar.Value = 0;
+				folderTree.ExpandAll();
+				statusLabel.Text = "";
 			}
 		}
 
@@ -206,7 +206,7 @@ namespace OutlookRecovery
 								tNode.Text = tNode.Text + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5736) + totalmessage.ToString() + iPhQuUTj7cDPOfSyuS.x3ai7CK74UTwHrdDHl.GUMJjwNKZD(5742);
 							}
 						};
-						if (txdPkJ8AKS.InvokeRequired) { txdPkJ8AKS.Invoke(methodTreeAddNode); }
+						if (folderTree.InvokeRequired) { folderTree.Invoke(methodTreeAddNode); }
 						else { methodTreeAddNode(); }
 
 						clsFolderList objFolderList = new clsFolderList();
@@ -232,9 +232,9 @@ namespace OutlookRecovery
 		/// </summary>
 		void wBAnTqvh9O()
 		{
-			wtTPOF1sti.Value = 0;
-			txdPkJ8AKS.ExpandAll();
-			oqSPUN91rH.Text = "";
+			progressBar.Value = 0;
+			folderTree.ExpandAll();
+			statusLabel.Text = "";
 		}
 
 		void EmptyToolStripItemClick(object sender, EventArgs e)
@@ -266,7 +266,7 @@ namespace OutlookRecovery
 				abForm.Owner = (Form1)this;
 				abForm.AbwNFk0u4Z(WCOPhFaMoi);
 				abForm.iplNlofKZe(ghdPV08Wh6);
-				abForm.MNGNDmoSAQ(CountCheckedNodes(txdPkJ8AKS.Nodes));
+				abForm.MNGNDmoSAQ(CountCheckedNodes(folderTree.Nodes));
 				abForm.wlMNuI0OW6(workingFolder);
 				abForm.StartPosition = FormStartPosition.CenterScreen;
 				abForm.FormClosed += new FormClosedEventHandler(delegate { });
@@ -280,8 +280,8 @@ namespace OutlookRecovery
 		/// </summary>
 		void HMvbUABU2U()
 		{
-			wtTPOF1sti.Value = 0;
-			oqSPUN91rH.Text = "";
+			progressBar.Value = 0;
+			statusLabel.Text = "";
 		}
 
 		void OpenWebsiteClick(object sender, EventArgs e)

@@ -97,13 +97,13 @@ namespace OutlookRecovery
            
             // Invoke is used because the check event can be raised while the tree is being changed
             // from code. The tree stays disabled until all child nodes are updated.
-            txdPkJ8AKS.Invoke((MethodInvoker)delegate { txdPkJ8AKS.Enabled = false; });
+            folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; });
             
             if (e.Node.Checked)
                 checkNodes(e.Node, true);
             else checkNodes(e.Node, false);
 
-            txdPkJ8AKS.Invoke((MethodInvoker)delegate{ txdPkJ8AKS.Enabled = true;});
+            folderTree.Invoke((MethodInvoker)delegate{ folderTree.Enabled = true;});
 
         }
 
@@ -131,7 +131,7 @@ namespace OutlookRecovery
             {
                 // Clears the field on every selection before the matching folder entry is looked
                 // up by its tree node.
-                TreeNode ClickeNode = txdPkJ8AKS.SelectedNode; vBWPwYXBRb = "";
+                TreeNode ClickeNode = folderTree.SelectedNode; vBWPwYXBRb = "";
                 string folderpath = ClickeNode.FullPath;
                 messageSource = null;
                 foreach (clsFolderList folderList in ghdPV08Wh6)
@@ -164,9 +164,9 @@ namespace OutlookRecovery
                     {
                         // The tree is disabled while the list is filled, so selection events
                         // cannot fire in the middle of the fill.
-                        txdPkJ8AKS.Enabled = false;
+                        folderTree.Enabled = false;
                         messageListView.AddObjects(messageSource.MessageHeaderList);
-                        txdPkJ8AKS.Enabled = true;
+                        folderTree.Enabled = true;
                     }
                 }
             }
@@ -184,13 +184,13 @@ namespace OutlookRecovery
 
             // Disables the tree during the load so the user cannot start a second load on top of
             // the shared lists.
-            if (txdPkJ8AKS.InvokeRequired)
+            if (folderTree.InvokeRequired)
 
-                txdPkJ8AKS.Invoke((MethodInvoker)delegate { txdPkJ8AKS.Enabled = false; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; });
 
             else
 
-                txdPkJ8AKS.Enabled = false;
+                folderTree.Enabled = false;
 
 
             GetContents(messageSource);  //async
@@ -198,17 +198,17 @@ namespace OutlookRecovery
 
             // When the worker ran off the UI thread, the tree is enabled and the progress value and
             // status text are reset through Invoke before it returns here.
-            if (txdPkJ8AKS.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
-                txdPkJ8AKS.Invoke((MethodInvoker)delegate { txdPkJ8AKS.Enabled = true; wtTPOF1sti.Value = 0; oqSPUN91rH.Text = ""; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = true; progressBar.Value = 0; statusLabel.Text = ""; });
                 return;
             }
 
-            txdPkJ8AKS.Enabled = true;
+            folderTree.Enabled = true;
 
 
-            wtTPOF1sti.Value = 0;
-            oqSPUN91rH.Text = "";
+            progressBar.Value = 0;
+            statusLabel.Text = "";
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -225,20 +225,20 @@ namespace OutlookRecovery
                     {
                         var messageInfoCollection = folderInfo.GetContents();
 
-                        if (uuHPtryRSM.InvokeRequired)
+                        if (statusStrip.InvokeRequired)
                         {
-                            uuHPtryRSM.Invoke((MethodInvoker)delegate
+                            statusStrip.Invoke((MethodInvoker)delegate
                             {
                                 // The maximum is one more than the item count, so the highest
                                 // value written by the loop (count - 1) always stays within range.
-                                wtTPOF1sti.Maximum = messageInfoCollection.Count + 1;
-                                oqSPUN91rH.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
+                                progressBar.Maximum = messageInfoCollection.Count + 1;
+                                statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
                             });
                         }
                         else
                         {
-                            wtTPOF1sti.Maximum = messageInfoCollection.Count + 1;
-                            oqSPUN91rH.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
+                            progressBar.Maximum = messageInfoCollection.Count + 1;
+                            statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
                         }
 
                         if (messageInfoCollection.Count > 0)
@@ -285,13 +285,13 @@ namespace OutlookRecovery
                                         // value matches this message's index before i++ runs.
                                         messageListView.Invoke((MethodInvoker)(() =>
                                         {
-                                            wtTPOF1sti.Value = i;
+                                            progressBar.Value = i;
                                             messageListView.AddObject(header);
                                         }));
                                     }
                                     else
                                     {
-                                        wtTPOF1sti.Value = i;
+                                        progressBar.Value = i;
                                         messageListView.AddObject(header);
                                     }
 
@@ -303,10 +303,10 @@ namespace OutlookRecovery
                                     // The status text is only marshalled when the worker thread is
                                     // off the UI thread. On the direct path it is set only when
                                     // the subject is not null.
-                                    if (uuHPtryRSM.InvokeRequired)
-                                        eaBPMKom9N.Invoke((MethodInvoker)(() => oqSPUN91rH.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "..."));
+                                    if (statusStrip.InvokeRequired)
+                                        splitContainer1.Invoke((MethodInvoker)(() => statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "..."));
                                         else if(mapiMessage.Subject!=null) 
-                                        oqSPUN91rH.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "...";
+                                        statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "...";
 
 
                                 }
@@ -498,7 +498,7 @@ namespace OutlookRecovery
         private void LoadFolderTree(string path)
         {
             WCOPhFaMoi = path;
-            txdPkJ8AKS.Nodes.Clear();
+            folderTree.Nodes.Clear();
             ghdPV08Wh6.Clear();
             messageListView.ClearObjects();
             BackgroundWorker worker = new BackgroundWorker();

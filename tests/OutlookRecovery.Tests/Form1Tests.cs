@@ -70,14 +70,14 @@ namespace OutlookRecovery.Tests
             Form1 form = new Form1();
             form.Show();
             Load(form, path);
-            TreeView tree = Find<TreeView>(form, "txdPkJ8AKS");
+            TreeView tree = Find<TreeView>(form, "folderTree");
             WaitFor(() => tree.Nodes.Count == 1 && tree.Nodes[0].IsExpanded);
             return form;
         }
 
         internal static TreeNode Node(Form1 form, params string[] path)
         {
-            TreeNode node = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
+            TreeNode node = Find<TreeView>(form, "folderTree").Nodes[0];
             foreach (string name in path)
                 node = node.Nodes.Cast<TreeNode>().Single(n => n.Name == name);
             return node;
@@ -86,9 +86,9 @@ namespace OutlookRecovery.Tests
         // Selects a folder in the tree and waits for its messages to be listed.
         internal static ObjectListView SelectFolder(Form1 form, TreeNode node, int count)
         {
-            Find<TreeView>(form, "txdPkJ8AKS").SelectedNode = node;
+            Find<TreeView>(form, "folderTree").SelectedNode = node;
             ObjectListView list = Find<ObjectListView>(form, "messageListView");
-            Assert.True(WaitFor(() => list.Items.Count == count && Find<TreeView>(form, "txdPkJ8AKS").Enabled));
+            Assert.True(WaitFor(() => list.Items.Count == count && Find<TreeView>(form, "folderTree").Enabled));
             return list;
         }
 
@@ -98,7 +98,7 @@ namespace OutlookRecovery.Tests
             string path = Store(Tuple.Create("Inbox/a.msg", Message("A")), Tuple.Create("Inbox/Sub/b.msg", Message("B")), Tuple.Create("Sent/c.msg", Message("C")));
             using (Form1 form = Open(path))
             {
-                TreeNode root = Find<TreeView>(form, "txdPkJ8AKS").Nodes[0];
+                TreeNode root = Find<TreeView>(form, "folderTree").Nodes[0];
                 Assert.Equal(path, root.Text);
                 Assert.Equal(new[] { "Inbox", "Sent" }, root.Nodes.Cast<TreeNode>().Select(n => n.Name));
                 Assert.Equal("Sub", Node(form, "Inbox").Nodes.Cast<TreeNode>().Single().Name);
@@ -125,7 +125,7 @@ namespace OutlookRecovery.Tests
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
-                Assert.Empty(Find<TreeView>(form, "txdPkJ8AKS").Nodes);
+                Assert.Empty(Find<TreeView>(form, "folderTree").Nodes);
             }
         }
 
