@@ -99,14 +99,14 @@ namespace OutlookRecovery
 		/// <summary>
 		/// Runs as the background worker's job, so tree changes go through Invoke whenever the tree
 		/// reports another thread. The root node is the file path, and every folder node is paired
-		/// with its folder in ghdPV08Wh6.
+		/// with its folder in folderLists.
 		/// </summary>
 		void BuildFolderTreeDoWork(object sender, DoWorkEventArgs e)
 		{
 			TreeNode tNodepstFile = null;
 
 			// If the file is missing, no tree is built, but the finishing step below still runs.
-			if (File.Exists(WCOPhFaMoi))
+			if (File.Exists(pstFilePath))
 			{
 				Int32 imageIndexNumber = 10;
 				System.Windows.Forms.MethodInvoker methodPstFileLoad = null;
@@ -114,16 +114,16 @@ namespace OutlookRecovery
 				{
 					// Invoke waits for the delegate to finish, so tNodepstFile is assigned before
 					// the loop below reads it.
-					methodPstFileLoad = () => tNodepstFile = folderTree.Nodes.Add(WCOPhFaMoi);
+					methodPstFileLoad = () => tNodepstFile = folderTree.Nodes.Add(pstFilePath);
 					folderTree.Invoke(methodPstFileLoad);
 				}
-				else { tNodepstFile = folderTree.Nodes.Add(WCOPhFaMoi); }
+				else { tNodepstFile = folderTree.Nodes.Add(pstFilePath); }
 
 				try
 				{
-					using (EdfPJERmGW = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(WCOPhFaMoi))
+					using (personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(pstFilePath))
 					{
-						Aspose.Email.Storage.Pst.FolderInfoCollection folders = EdfPJERmGW.RootFolder.GetSubFolders();
+						Aspose.Email.Storage.Pst.FolderInfoCollection folders = personalStorage.RootFolder.GetSubFolders();
 						foreach (Aspose.Email.Storage.Pst.FolderInfo folderInfo in folders)
 						{
 							// A folder that throws is skipped along with its subtree, and the loop
@@ -154,9 +154,9 @@ namespace OutlookRecovery
 								clsFolderList objFolderList = new clsFolderList();
 								objFolderList.folderInfo = folderInfo;
 								objFolderList.TreeNode = tNodefolder;
-								ghdPV08Wh6.Add(objFolderList);
+								folderLists.Add(objFolderList);
 
-								AddSubFolderNodes(EdfPJERmGW, folderInfo, tNodefolder);
+								AddSubFolderNodes(personalStorage, folderInfo, tNodefolder);
 							}
 							catch (Exception)
 							{
@@ -212,7 +212,7 @@ namespace OutlookRecovery
 						clsFolderList objFolderList = new clsFolderList();
 						objFolderList.folderInfo = folder;
 						objFolderList.TreeNode = tNode;
-						ghdPV08Wh6.Add(objFolderList);
+						folderLists.Add(objFolderList);
 
 						AddSubFolderNodes(pst, folder, tNode);
 					}
@@ -264,8 +264,8 @@ namespace OutlookRecovery
 			{
 				abForm = new QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd();
 				abForm.Owner = (Form1)this;
-				abForm.AbwNFk0u4Z(WCOPhFaMoi);
-				abForm.iplNlofKZe(ghdPV08Wh6);
+				abForm.AbwNFk0u4Z(pstFilePath);
+				abForm.iplNlofKZe(folderLists);
 				abForm.MNGNDmoSAQ(CountCheckedNodes(folderTree.Nodes));
 				abForm.wlMNuI0OW6(workingFolder);
 				abForm.StartPosition = FormStartPosition.CenterScreen;

@@ -14,13 +14,13 @@ namespace OutlookRecovery
 {
     public partial class Form1 : Form
     {
-        private string WCOPhFaMoi;
+        private string pstFilePath;
         private string vBWPwYXBRb;
         private string workingFolder;
-        private PersonalStorage EdfPJERmGW;
+        private PersonalStorage personalStorage;
         private clsFolderList messageSource;
-        private List<clsFolderList> ghdPV08Wh6 = new List<clsFolderList>();
-        private List<clsMessageHeader> kjKPxVkmRI;
+        private List<clsFolderList> folderLists = new List<clsFolderList>();
+        private List<clsMessageHeader> messageHeaders;
         private List<MapiMessage> recoveredMessages;
 
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -134,7 +134,7 @@ namespace OutlookRecovery
                 TreeNode ClickeNode = folderTree.SelectedNode; vBWPwYXBRb = "";
                 string folderpath = ClickeNode.FullPath;
                 messageSource = null;
-                foreach (clsFolderList folderList in ghdPV08Wh6)
+                foreach (clsFolderList folderList in folderLists)
                 {
                     if (folderList.TreeNode == ClickeNode)
                     {
@@ -149,7 +149,7 @@ namespace OutlookRecovery
                 if (messageSource != null)
                 {
                     ((Welbelix.ObjectListView)messageListView).ClearObjects();
-                    kjKPxVkmRI = new List<clsMessageHeader>();
+                    messageHeaders = new List<clsMessageHeader>();
                     recoveredMessages = new List<MapiMessage>();
                     // A null header list means this folder was never loaded, so its messages are
                     // read on a background worker. Otherwise the cached headers are shown at once.
@@ -217,9 +217,9 @@ namespace OutlookRecovery
             try
             {
                 // Instantiate existing PST file
-                using (EdfPJERmGW = PersonalStorage.FromFile(WCOPhFaMoi))
+                using (personalStorage = PersonalStorage.FromFile(pstFilePath))
                 {
-                    FolderInfo folderInfo = EdfPJERmGW.GetFolderById(folderList.folderInfo.EntryId);
+                    FolderInfo folderInfo = personalStorage.GetFolderById(folderList.folderInfo.EntryId);
 
                     if (folderInfo != null)
                     {
@@ -253,7 +253,7 @@ namespace OutlookRecovery
                                     // catch below, and i is not advanced. So header.no numbers
                                     // only the messages that loaded, for example 0, 1, 2 when the
                                     // fourth of four fails.
-                                    MapiMessage mapiMessage = EdfPJERmGW.ExtractMessage(messageInfo);
+                                    MapiMessage mapiMessage = personalStorage.ExtractMessage(messageInfo);
 
                                     recoveredMessages.Add(mapiMessage);
 
@@ -295,7 +295,7 @@ namespace OutlookRecovery
                                         messageListView.AddObject(header);
                                     }
 
-                                    kjKPxVkmRI.Add(header);
+                                    messageHeaders.Add(header);
 
                                     i++;
 
@@ -326,7 +326,7 @@ namespace OutlookRecovery
                     // items or some messages failed. Selecting the folder again then lists the
                     // cache instead of rereading the file.
                     folderList.MessageList = recoveredMessages;
-                    folderList.MessageHeaderList = kjKPxVkmRI;
+                    folderList.MessageHeaderList = messageHeaders;
                 }
             }
             catch (Exception ex)
@@ -497,9 +497,9 @@ namespace OutlookRecovery
         // Replaces the tree with the folders of the given file, built on a background worker.
         private void LoadFolderTree(string path)
         {
-            WCOPhFaMoi = path;
+            pstFilePath = path;
             folderTree.Nodes.Clear();
-            ghdPV08Wh6.Clear();
+            folderLists.Clear();
             messageListView.ClearObjects();
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(this.BuildFolderTreeDoWork);
