@@ -170,7 +170,7 @@ namespace OutlookRecovery
 			}
 			// The finishing step resets progress, expands the tree and clears the status text,
 			// always on the UI thread.
-			if (folderTree.InvokeRequired) { folderTree.Invoke(new System.Windows.Forms.MethodInvoker(wBAnTqvh9O)); }
+			if (folderTree.InvokeRequired) { folderTree.Invoke(new System.Windows.Forms.MethodInvoker(FinishFolderTree)); }
 			else
 			{
 				progressBar.Value = 0;
@@ -230,7 +230,7 @@ namespace OutlookRecovery
 		/// The finishing step of the tree build: resets progress, expands the tree and clears
 		/// the status text.
 		/// </summary>
-		void wBAnTqvh9O()
+		void FinishFolderTree()
 		{
 			progressBar.Value = 0;
 			folderTree.ExpandAll();
@@ -255,7 +255,7 @@ namespace OutlookRecovery
 		}
 
 		/// <summary>
-		/// The dialog is modal, so HMvbUABU2U runs only after it closes.
+		/// The dialog is modal, so ResetProgressAndStatus runs only after it closes.
 		/// </summary>
 		private void OpenSaveDialogClick(object sender, EventArgs e)
 		{
@@ -272,13 +272,13 @@ namespace OutlookRecovery
 				abForm.FormClosed += new FormClosedEventHandler(delegate { });
 				abForm.ShowDialog();
 			}
-			HMvbUABU2U();
+			ResetProgressAndStatus();
 		}
 
 		/// <summary>
 		/// Runs once the save dialog has closed: resets the progress bar and status text.
 		/// </summary>
-		void HMvbUABU2U()
+		void ResetProgressAndStatus()
 		{
 			progressBar.Value = 0;
 			statusLabel.Text = "";

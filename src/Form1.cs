@@ -481,10 +481,10 @@ namespace OutlookRecovery
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void button4_Click(object sender, EventArgs e)
         {
-            xjTbrWiROf(null, null);
+            OpenDataFileClick(null, null);
         }
 
-        private void xjTbrWiROf(object sender, EventArgs e)
+        private void OpenDataFileClick(object sender, EventArgs e)
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
