@@ -259,15 +259,15 @@ namespace OutlookRecovery
 		/// </summary>
 		private void OpenSaveDialogClick(object sender, EventArgs e)
 		{
-			QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd abForm = null;
+			SaveFoldersForm abForm = null;
 			if (abForm == null)
 			{
-				abForm = new QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd();
+				abForm = new SaveFoldersForm();
 				abForm.Owner = (Form1)this;
-				abForm.AbwNFk0u4Z(pstFilePath);
-				abForm.iplNlofKZe(folderLists);
-				abForm.MNGNDmoSAQ(CountCheckedNodes(folderTree.Nodes));
-				abForm.wlMNuI0OW6(workingFolder);
+				abForm.SetStorePath(pstFilePath);
+				abForm.SetFolders(folderLists);
+				abForm.SetCheckedCount(CountCheckedNodes(folderTree.Nodes));
+				abForm.SetDestination(workingFolder);
 				abForm.StartPosition = FormStartPosition.CenterScreen;
 				abForm.FormClosed += new FormClosedEventHandler(delegate { });
 				abForm.ShowDialog();

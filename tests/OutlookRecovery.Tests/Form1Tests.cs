@@ -207,7 +207,7 @@ namespace OutlookRecovery.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    Form dialog = Application.OpenForms.OfType<QZqNjsiBisHgwoBp2n.DsoKIfNFZkCS6ncWKd>().FirstOrDefault();
+                    Form dialog = Application.OpenForms.OfType<SaveFoldersForm>().FirstOrDefault();
                     if (dialog == null)
                         return;
                     timer.Stop();

@@ -4,13 +4,12 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
-using OutlookRecovery;
 
-namespace QZqNjsiBisHgwoBp2n
+namespace OutlookRecovery
 {
     // The save dialog: writes each message of the checked folders as a .msg file under the
     // destination folder, in a sub-folder that follows the folder's path in the store.
-    public class DsoKIfNFZkCS6ncWKd : Form
+    public class SaveFoldersForm : Form
     {
         private readonly TextBox destinationBox = new TextBox { Name = "destinationBox", Location = new Point(12, 12), Width = 300 };
         private readonly Button browseButton = new Button { Name = "browseButton", Text = "Browse...", Location = new Point(320, 10) };
@@ -19,7 +18,7 @@ namespace QZqNjsiBisHgwoBp2n
         private string storePath;
         private List<clsFolderList> folders;
 
-        public DsoKIfNFZkCS6ncWKd()
+        public SaveFoldersForm()
         {
             Text = "Save checked folders";
             ClientSize = new Size(410, 80);
@@ -28,10 +27,10 @@ namespace QZqNjsiBisHgwoBp2n
             saveButton.Click += new EventHandler(SaveClick);
         }
 
-        public void AbwNFk0u4Z(string value) { storePath = value; }
-        public void iplNlofKZe(List<clsFolderList> value) { folders = value; }
-        public void MNGNDmoSAQ(int value) { resultLabel.Text = value + " folder(s) checked."; }
-        public void wlMNuI0OW6(string value) { destinationBox.Text = value; }
+        public void SetStorePath(string value) { storePath = value; }
+        public void SetFolders(List<clsFolderList> value) { folders = value; }
+        public void SetCheckedCount(int value) { resultLabel.Text = value + " folder(s) checked."; }
+        public void SetDestination(string value) { destinationBox.Text = value; }
 
         private void BrowseClick(object sender, EventArgs e)
         {
