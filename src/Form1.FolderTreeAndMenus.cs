@@ -132,11 +132,10 @@ namespace OutlookRecovery
 							{
 								TreeNode tNodefolder = null;
 
-								System.Windows.Forms.MethodInvoker methodTreeAddNode = null;
 								Int32 totalmessage = folderInfo.ContentCount;
 								// The node gets its image, check and count on either path; from the
 								// worker it is built on the UI thread through Invoke.
-								methodTreeAddNode = () =>
+								System.Windows.Forms.MethodInvoker methodTreeAddNode = () =>
 				                {
 									imageIndexNumber = GetFolderImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
 									tNodefolder = tNodepstFile.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndexNumber, imageIndexNumber);
@@ -194,9 +193,8 @@ namespace OutlookRecovery
 					try
 					{
 						TreeNode tNode = null;
-						System.Windows.Forms.MethodInvoker methodTreeAddNode = null;
 						Int32 totalmessage = folder.ContentCount;
-						methodTreeAddNode = () =>
+						System.Windows.Forms.MethodInvoker methodTreeAddNode = () =>
 				        {
 							imageIndexNumber = GetFolderImageIndex(folder.DisplayName, folder.ContainerClass);
 							tNode = tNodefolder.Nodes.Add(folder.DisplayName, folder.DisplayName, imageIndexNumber, imageIndexNumber);
@@ -263,7 +261,7 @@ namespace OutlookRecovery
 			if (abForm == null)
 			{
 				abForm = new SaveFoldersForm();
-				abForm.Owner = (Form1)this;
+				abForm.Owner = this;
 				abForm.SetStorePath(pstFilePath);
 				abForm.SetFolders(folderLists);
 				abForm.SetCheckedCount(CountCheckedNodes(folderTree.Nodes));

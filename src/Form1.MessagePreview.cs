@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
-using Welbelix;
 using StringProtection;
 
 namespace OutlookRecovery
@@ -16,23 +15,20 @@ namespace OutlookRecovery
     public partial class Form1 : Form
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void MessageList_SelectionChanged(object i, EventArgs o)
+        private void MessageList_SelectionChanged(object sender, EventArgs e)
         {
-            object selectedObject = ((ObjectListView)messageListView).SelectedObject;
-            var indexText = "";
+            object selectedObject = messageListView.SelectedObject;
             if (selectedObject == null)
             {
                 return;
             }
-            var clsMessageHeader = (clsMessageHeader)selectedObject;
-            if (clsMessageHeader != null)
+            var messageHeader = (clsMessageHeader)selectedObject;
+            if (messageHeader != null)
             {
-                indexText = clsMessageHeader.no.ToString();
                 try
                 {
-                    var index = int.Parse(indexText);
-                    MapiMessage mapiMessage = null;
-                    mapiMessage = messageSource.MessageList != null ? messageSource.MessageList[index] : recoveredMessages[index];
+                    var index = messageHeader.no;
+                    MapiMessage mapiMessage = messageSource.MessageList != null ? messageSource.MessageList[index] : recoveredMessages[index];
                     var toList = "";
                     var ccList = "";
                     var bccList = "";
@@ -65,9 +61,9 @@ namespace OutlookRecovery
                     {
                     }
 
-                    txtFrom.Text = clsMessageHeader.From;
-                    txtSubject.Text = clsMessageHeader.Subject;
-                    txtDate.Text = clsMessageHeader.Date;
+                    txtFrom.Text = messageHeader.From;
+                    txtSubject.Text = messageHeader.Subject;
+                    txtDate.Text = messageHeader.Date;
                     txtTo.Text = toList;
                     txtCc.Text = ccList;
                     lvAttachments.Items.Clear();
@@ -106,8 +102,7 @@ namespace OutlookRecovery
                     if (mapiMessage.MessageClass.ToLower().Contains(StringDecoder.Decode(1426)))
                     {
                         var contactHtml = "";
-                        var mapiContact = new MapiContact();
-                        mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
+                        var mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                         var field = mapiContact.NameInfo.DisplayName;
                         if (!string.IsNullOrEmpty(field))
                         {
@@ -580,8 +575,7 @@ namespace OutlookRecovery
                     else if (mapiMessage.MessageClass.ToLower().Contains(StringDecoder.Decode(1480)))
                     {
                         var calendarHtml = "";
-                        var mapiCalendar = new MapiCalendar();
-                        mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
+                        var mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
                         var startText = mapiCalendar.StartDate.ToString();
                         if (!string.IsNullOrEmpty(startText))
                         {
@@ -661,8 +655,7 @@ namespace OutlookRecovery
                     else if (mapiMessage.MessageClass.ToLower().Contains(StringDecoder.Decode(1444)))
                     {
                         var taskHtml = "";
-                        var mapiTask = new MapiTask();
-                        mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
+                        var mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
                         var startText = mapiTask.StartDate.ToString();
                         if (!string.IsNullOrEmpty(startText))
                         {

@@ -131,12 +131,11 @@ namespace OutlookRecovery
             {
                 // Clears the field on every selection before the matching folder entry is looked
                 // up by its tree node.
-                TreeNode ClickeNode = folderTree.SelectedNode; vBWPwYXBRb = "";
-                string folderpath = ClickeNode.FullPath;
+                TreeNode clickedNode = folderTree.SelectedNode; vBWPwYXBRb = "";
                 messageSource = null;
                 foreach (clsFolderList folderList in folderLists)
                 {
-                    if (folderList.TreeNode == ClickeNode)
+                    if (folderList.TreeNode == clickedNode)
                     {
                         messageSource = folderList;
                         break;
@@ -148,7 +147,7 @@ namespace OutlookRecovery
                 // a time.
                 if (messageSource != null)
                 {
-                    ((Welbelix.ObjectListView)messageListView).ClearObjects();
+                    messageListView.ClearObjects();
                     messageHeaders = new List<clsMessageHeader>();
                     recoveredMessages = new List<MapiMessage>();
                     // A null header list means this folder was never loaded, so its messages are
@@ -172,7 +171,7 @@ namespace OutlookRecovery
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -232,13 +231,13 @@ namespace OutlookRecovery
                                 // The maximum is one more than the item count, so the highest
                                 // value written by the loop (count - 1) always stays within range.
                                 progressBar.Maximum = messageInfoCollection.Count + 1;
-                                statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
+                                statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath() + "...";
                             });
                         }
                         else
                         {
                             progressBar.Maximum = messageInfoCollection.Count + 1;
-                            statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath().ToString() + "...";
+                            statusLabel.Text = "Recovering: Folder = " + folderInfo.RetrieveFullPath() + "...";
                         }
 
                         if (messageInfoCollection.Count > 0)
@@ -304,9 +303,9 @@ namespace OutlookRecovery
                                     // off the UI thread. On the direct path it is set only when
                                     // the subject is not null.
                                     if (statusStrip.InvokeRequired)
-                                        splitContainer1.Invoke((MethodInvoker)(() => statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "..."));
+                                        splitContainer1.Invoke((MethodInvoker)(() => statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject) + "..."));
                                         else if(mapiMessage.Subject!=null) 
-                                        statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject.ToString()) + "...";
+                                        statusLabel.Text = "Items:" + i +  "/" + counter + "  " + (mapiMessage.Subject==null?"":mapiMessage.Subject) + "...";
 
 
                                 }
