@@ -257,18 +257,18 @@ namespace OutlookRecovery
 		/// </summary>
 		private void OpenSaveDialogClick(object sender, EventArgs e)
 		{
-			SaveFoldersForm abForm = null;
-			if (abForm == null)
+			SaveFoldersForm saveForm = null;
+			if (saveForm == null)
 			{
-				abForm = new SaveFoldersForm();
-				abForm.Owner = this;
-				abForm.SetStorePath(pstFilePath);
-				abForm.SetFolders(folderLists);
-				abForm.SetCheckedCount(CountCheckedNodes(folderTree.Nodes));
-				abForm.SetDestination(workingFolder);
-				abForm.StartPosition = FormStartPosition.CenterScreen;
-				abForm.FormClosed += new FormClosedEventHandler(delegate { });
-				abForm.ShowDialog();
+				saveForm = new SaveFoldersForm();
+				saveForm.Owner = this;
+				saveForm.SetStorePath(pstFilePath);
+				saveForm.SetFolders(folderLists);
+				saveForm.SetCheckedCount(CountCheckedNodes(folderTree.Nodes));
+				saveForm.SetDestination(workingFolder);
+				saveForm.StartPosition = FormStartPosition.CenterScreen;
+				saveForm.FormClosed += new FormClosedEventHandler(delegate { });
+				saveForm.ShowDialog();
 			}
 			ResetProgressAndStatus();
 		}
